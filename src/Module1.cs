@@ -1,0 +1,230 @@
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using System;
+using System.IO;
+
+namespace FilesGen
+{
+    internal static class Module1
+    {
+        [STAThread()]
+        public static void Main()
+        {
+            string str = null;
+
+            // This is the starting project to generate the nodes, elements and bcs data files
+            // for finite element solvers
+            // The data files nodes.txt, elements.txt, bcs.txt and domains.txt
+            // hold the lines copied from the input grid file
+            // The input grid file is a Comsol grid file
+            Console.WriteLine("Type the name of the comsol mesh file:");
+            string infile = Console.ReadLine();
+
+            StreamReader gridfile = new StreamReader(infile);
+
+            // Data files to contain the nodes, elements, domains and boundary elements
+            StreamWriter nodesfile = new StreamWriter("nodes.txt", false);
+            StreamWriter bcsfile = new StreamWriter("bcs.txt", false);
+            StreamWriter elementsfile = new StreamWriter("elements.txt", false);
+            StreamWriter domainsfile = new StreamWriter("domains.txt", false);
+
+            string num;
+            int i, nbe = 0, nn, nel = 0, nto = 0;
+            num = "";
+            // Scans line by line until a line's comment part is exactly "# number of mesh points".
+            // The comparison is case-sensitive, and a null str counts as empty on the first pass.
+            // Reaching end of file gives a null line, and the Length access then throws.
+            while (Operators.CompareString(str, "# number of mesh points", false) != 0)
+            {
+                num = gridfile.ReadLine();
+
+                {
+                    var withBlock = (num);
+                    int endIdx = withBlock.Length - 1;
+                    int cv = 0;
+                    for (i = cv; i <= endIdx; i++)
+                    {
+                        string argexpression = Conversions.ToString(num[i]);
+                        // Only the first '#' on a line is looked at, so str holds that line's
+                        // comment from the '#' to the end of the line.
+                        if (Operators.CompareString(argexpression, "#", false) == 0)
+                        {
+                            str = num.Substring(i);
+                            if (Operators.CompareString(str, "# number of mesh points", false) == 0)
+                            {
+                                // Takes the text before the space that precedes '#'. For "412 #
+                                // number of mesh points", '#' is at index 4 and Substring(0, 3)
+                                // gives "412". A '#' in the first column makes the length -1 and
+                                // throws.
+                                string coords = num.Substring(0, i - 1);
+                                // A count that is not numeric throws here.
+                                nto = Conversions.ToInteger(coords);
+                            }
+
+                            break;
+                        }
+                    }
+                }
+            }
+
+            Console.WriteLine("The number of nodes in the mesh:" + Conversions.ToString(nto));
+            num = "";
+            while (Operators.CompareString(num, "# Mesh point coordinates", false) != 0)
+                num = gridfile.ReadLine();
+            int kstart = 1;
+            int slim = nto;
+            // Copies exactly nto lines unchanged. Fewer lines in the file leave null reads, which
+            // are written as empty lines.
+            for (i = kstart; i <= slim; i++)
+            {
+                num = gridfile.ReadLine();
+                nodesfile.WriteLine(num);
+            }
+
+            num = "";
+            // The reader only moves forward, so the 2-node block must come before the 3-node
+            // block. Both are found by the same "# number of elements" text, and this wait keeps
+            // each count tied to its own block.
+            while (Operators.CompareString(num, "2 # number of nodes per element", false) != 0)
+                num = gridfile.ReadLine();
+
+            str = "";
+
+            while (str != "# number of elements")
+            {
+                num = gridfile.ReadLine();
+                
+                {
+                    var withBlock = (num);
+                    int endIdx = withBlock.Length - 1;
+                    int cv = 0;
+                    for (i = cv; i <= endIdx; i++)
+                    {
+                        string argexpression1 = Conversions.ToString(num[i]);
+                        if (Operators.CompareString(argexpression1, "#", false) == 0)
+                        {
+                            str = num.Substring(i);
+                            if (Operators.CompareString(str, "# number of elements", false) == 0)
+                            {
+                                string coords = num.Substring(0, i - 1);
+                                nbe = Conversions.ToInteger(coords);
+                            }
+
+                            break;
+                        }
+                    }
+                }
+            }
+
+            Console.WriteLine("The number of boundary elements in the mesh:" + Conversions.ToString(nbe));
+            // Skips the single line between the count and the first data line. A block whose data
+            // follows right after the count would lose its first row.
+            num = gridfile.ReadLine();
+            kstart = 1;
+            slim = nbe;
+            for (i = kstart; i <= slim; i++)
+            {
+                num = gridfile.ReadLine();
+                bcsfile.WriteLine(num);
+            }
+
+            num = "";
+            // Waits for the 3-node element block. Its count and rows go to elements.txt.
+            while (Operators.CompareString(num, "3 # number of nodes per element", false) != 0)
+                num = gridfile.ReadLine();
+            str = "";
+
+            // Get the number of elements in the mesh
+            while (str != "# number of elements")
+            {
+                num = gridfile.ReadLine();
+                
+                {
+                    var withBlock1 = (num);
+                    int endIdx = withBlock1.Length - 1;
+                    int cv = 0;
+                    for (i = cv; i <= endIdx; i++)
+                    {
+                        string argexpression2 = Conversions.ToString(num[i]);
+                        if (Operators.CompareString(argexpression2, "#", false) == 0)
+                        {
+                            str = num.Substring(i);
+                            if (Operators.CompareString(str, "# number of elements", false) == 0)
+                            {
+                                string coords = num.Substring(0, i - 1);
+                                nel = Conversions.ToInteger(coords);
+                            }
+
+                            break;
+                        }
+                    }
+                }
+            }
+
+            Console.WriteLine("The number of elements in the mesh:" + Conversions.ToString(nel));
+            // Skips one line after the element count, as in the boundary block.
+            num = gridfile.ReadLine();
+
+            kstart = 1;
+            slim = nel;
+
+            for (i = kstart; i <= slim; i++)
+            {
+                num = gridfile.ReadLine();
+                elementsfile.WriteLine(num);
+            }
+
+            num = "";
+            str = "";
+            nn = 0;
+
+            // Get the number of domains in the mesh
+            while (str != "# number of domains")
+            {
+                num = gridfile.ReadLine();
+                
+                {
+                    var withBlock2 = (num);
+                    int endIdx = withBlock2.Length - 1;
+                    int cv = 0;
+                    for (i = cv; i <= endIdx; i++)
+                    {
+                        string argexpression3 = Conversions.ToString(num[i]);
+                        if (Operators.CompareString(argexpression3, "#", false) == 0)
+                        {
+                            str = num.Substring(i);
+                            if (Operators.CompareString(str, "# number of domains", false) == 0)
+                            {
+                                string coords = num.Substring(0, i - 1);
+                                nn = Conversions.ToInteger(coords);
+                            }
+
+                            break;
+                        }
+                    }
+                }
+            }
+
+            Console.WriteLine("The number of domains in the mesh:" + Conversions.ToString(nn));
+            // Skips one line after the domain count before copying nn rows.
+            num = gridfile.ReadLine();
+
+            kstart = 1;
+            slim = nn;
+
+            for (i = kstart; i <= slim; i++)
+            {
+                num = gridfile.ReadLine();
+                domainsfile.WriteLine(num);
+            }
+
+            // Close flushes the buffered writers. Without it, output files can be empty or cut
+            // short.
+            gridfile.Close();
+            nodesfile.Close();
+            bcsfile.Close();
+            elementsfile.Close();
+            domainsfile.Close();
+        }
+    }
+}

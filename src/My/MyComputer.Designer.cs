@@ -1,0 +1,16 @@
+namespace FilesGen.My
+{
+    /// <summary>
+    /// MyComputer side of My.Computer
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+    class MyComputer : Microsoft.VisualBasic.Devices.Computer
+    {
+        [System.Diagnostics.DebuggerHidden()]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        public MyComputer() : base()
+        {
+        }
+    }
+}
