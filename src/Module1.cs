@@ -69,7 +69,7 @@ namespace FilesGen
 
             Console.WriteLine("The number of nodes in the mesh:" + Conversions.ToString(nto));
             num = "";
-            while (Operators.CompareString(num, "# Mesh point coordinates", false) != 0)
+            while (num != null && Operators.CompareString(num, "# Mesh point coordinates", false) != 0)
                 num = gridfile.ReadLine();
             int kstart = 1;
             int slim = nto;
@@ -85,7 +85,7 @@ namespace FilesGen
             // The reader only moves forward, so the 2-node block must come before the 3-node
             // block. Both are found by the same "# number of elements" text, and this wait keeps
             // each count tied to its own block.
-            while (Operators.CompareString(num, "2 # number of nodes per element", false) != 0)
+            while (num != null && Operators.CompareString(num, "2 # number of nodes per element", false) != 0)
                 num = gridfile.ReadLine();
 
             str = "";
@@ -129,8 +129,9 @@ namespace FilesGen
             }
 
             num = "";
-            // Waits for the 3-node element block. Its count and rows go to elements.txt.
-            while (Operators.CompareString(num, "3 # number of nodes per element", false) != 0)
+            // Waits for the 3-node element block, or the end of the file. Its count and rows go to
+            // elements.txt.
+            while (num != null && Operators.CompareString(num, "3 # number of nodes per element", false) != 0)
                 num = gridfile.ReadLine();
             str = "";
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace FilesGen.Tests
@@ -83,6 +84,22 @@ namespace FilesGen.Tests
 
             Assert.Equal("from an earlier run", File.ReadAllText("nodes.txt"));
             Assert.False(File.Exists("elements.txt"));
+        }
+
+        [Theory]
+        [InlineData("# Mesh point coordinates")]
+        [InlineData("2 # number of nodes per element")]
+        [InlineData("3 # number of nodes per element")]
+        public void MeshThatLacksAnAwaitedLineThrowsInsteadOfWaiting(string awaited)
+        {
+            string[] mesh = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "mesh.mphtxt"));
+            File.WriteAllLines("cut.mphtxt", mesh.TakeWhile(line => line != awaited));
+
+            Task run = Task.Run(() => Run("cut.mphtxt"));
+
+            // Wait returns false, throwing nothing, while the program still waits for the line.
+            var thrown = Assert.Throws<AggregateException>(() => run.Wait(TimeSpan.FromSeconds(30)));
+            Assert.IsType<NullReferenceException>(thrown.InnerException);
         }
     }
 }
