@@ -38,31 +38,25 @@ namespace FilesGen
             {
                 num = gridfile.ReadLine();
 
+                for (i = 0; i < num.Length; i++)
                 {
-                    var withBlock = (num);
-                    int endIdx = withBlock.Length - 1;
-                    int cv = 0;
-                    for (i = cv; i <= endIdx; i++)
+                    // Only the first '#' on a line is looked at, so str holds that line's
+                    // comment from the '#' to the end of the line.
+                    if (num[i] == '#')
                     {
-                        string argexpression = Conversions.ToString(num[i]);
-                        // Only the first '#' on a line is looked at, so str holds that line's
-                        // comment from the '#' to the end of the line.
-                        if (Operators.CompareString(argexpression, "#", false) == 0)
+                        str = num.Substring(i);
+                        if (Operators.CompareString(str, "# number of mesh points", false) == 0)
                         {
-                            str = num.Substring(i);
-                            if (Operators.CompareString(str, "# number of mesh points", false) == 0)
-                            {
-                                // Takes the text before the space that precedes '#'. For "412 #
-                                // number of mesh points", '#' is at index 4 and Substring(0, 3)
-                                // gives "412". A '#' in the first column makes the length -1 and
-                                // throws.
-                                string coords = num.Substring(0, i - 1);
-                                // A count that is not numeric throws here.
-                                nto = Conversions.ToInteger(coords);
-                            }
-
-                            break;
+                            // Takes the text before the space that precedes '#'. For "412 #
+                            // number of mesh points", '#' is at index 4 and Substring(0, 3)
+                            // gives "412". A '#' in the first column makes the length -1 and
+                            // throws.
+                            string coords = num.Substring(0, i - 1);
+                            // A count that is not numeric throws here.
+                            nto = Conversions.ToInteger(coords);
                         }
+
+                        break;
                     }
                 }
             }
@@ -94,24 +88,18 @@ namespace FilesGen
             {
                 num = gridfile.ReadLine();
                 
+                for (i = 0; i < num.Length; i++)
                 {
-                    var withBlock = (num);
-                    int endIdx = withBlock.Length - 1;
-                    int cv = 0;
-                    for (i = cv; i <= endIdx; i++)
+                    if (num[i] == '#')
                     {
-                        string argexpression1 = Conversions.ToString(num[i]);
-                        if (Operators.CompareString(argexpression1, "#", false) == 0)
+                        str = num.Substring(i);
+                        if (Operators.CompareString(str, "# number of elements", false) == 0)
                         {
-                            str = num.Substring(i);
-                            if (Operators.CompareString(str, "# number of elements", false) == 0)
-                            {
-                                string coords = num.Substring(0, i - 1);
-                                nbe = Conversions.ToInteger(coords);
-                            }
-
-                            break;
+                            string coords = num.Substring(0, i - 1);
+                            nbe = Conversions.ToInteger(coords);
                         }
+
+                        break;
                     }
                 }
             }
@@ -140,24 +128,18 @@ namespace FilesGen
             {
                 num = gridfile.ReadLine();
                 
+                for (i = 0; i < num.Length; i++)
                 {
-                    var withBlock1 = (num);
-                    int endIdx = withBlock1.Length - 1;
-                    int cv = 0;
-                    for (i = cv; i <= endIdx; i++)
+                    if (num[i] == '#')
                     {
-                        string argexpression2 = Conversions.ToString(num[i]);
-                        if (Operators.CompareString(argexpression2, "#", false) == 0)
+                        str = num.Substring(i);
+                        if (Operators.CompareString(str, "# number of elements", false) == 0)
                         {
-                            str = num.Substring(i);
-                            if (Operators.CompareString(str, "# number of elements", false) == 0)
-                            {
-                                string coords = num.Substring(0, i - 1);
-                                nel = Conversions.ToInteger(coords);
-                            }
-
-                            break;
+                            string coords = num.Substring(0, i - 1);
+                            nel = Conversions.ToInteger(coords);
                         }
+
+                        break;
                     }
                 }
             }
@@ -184,24 +166,18 @@ namespace FilesGen
             {
                 num = gridfile.ReadLine();
                 
+                for (i = 0; i < num.Length; i++)
                 {
-                    var withBlock2 = (num);
-                    int endIdx = withBlock2.Length - 1;
-                    int cv = 0;
-                    for (i = cv; i <= endIdx; i++)
+                    if (num[i] == '#')
                     {
-                        string argexpression3 = Conversions.ToString(num[i]);
-                        if (Operators.CompareString(argexpression3, "#", false) == 0)
+                        str = num.Substring(i);
+                        if (Operators.CompareString(str, "# number of domains", false) == 0)
                         {
-                            str = num.Substring(i);
-                            if (Operators.CompareString(str, "# number of domains", false) == 0)
-                            {
-                                string coords = num.Substring(0, i - 1);
-                                nn = Conversions.ToInteger(coords);
-                            }
-
-                            break;
+                            string coords = num.Substring(0, i - 1);
+                            nn = Conversions.ToInteger(coords);
                         }
+
+                        break;
                     }
                 }
             }
