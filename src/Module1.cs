@@ -10,7 +10,7 @@ namespace FilesGen
         [STAThread()]
         public static void Main()
         {
-            string str = null;
+            string comment = null;
 
             // This is the starting project to generate the nodes, elements and bcs data files
             // for finite element solvers
@@ -28,32 +28,32 @@ namespace FilesGen
             StreamWriter elementsfile = new StreamWriter("elements.txt", false);
             StreamWriter domainsfile = new StreamWriter("domains.txt", false);
 
-            string num;
-            int i, nbe = 0, nn, nel = 0, nto = 0;
-            num = "";
+            string line;
+            int i, nbe = 0, ndomains, nel = 0, nnodes = 0;
+            line = "";
             // Scans line by line until a line's comment part is exactly "# number of mesh points".
-            // The comparison is case-sensitive, and a null str counts as empty on the first pass.
+            // The comparison is case-sensitive, and a null comment counts as empty on the first pass.
             // Reaching end of file gives a null line, and the Length access then throws.
-            while (Operators.CompareString(str, "# number of mesh points", false) != 0)
+            while (Operators.CompareString(comment, "# number of mesh points", false) != 0)
             {
-                num = gridfile.ReadLine();
+                line = gridfile.ReadLine();
 
-                for (i = 0; i < num.Length; i++)
+                for (i = 0; i < line.Length; i++)
                 {
-                    // Only the first '#' on a line is looked at, so str holds that line's
+                    // Only the first '#' on a line is looked at, so comment holds that line's
                     // comment from the '#' to the end of the line.
-                    if (num[i] == '#')
+                    if (line[i] == '#')
                     {
-                        str = num.Substring(i);
-                        if (Operators.CompareString(str, "# number of mesh points", false) == 0)
+                        comment = line.Substring(i);
+                        if (Operators.CompareString(comment, "# number of mesh points", false) == 0)
                         {
                             // Takes the text before the space that precedes '#'. For "412 #
                             // number of mesh points", '#' is at index 4 and Substring(0, 3)
                             // gives "412". A '#' in the first column makes the length -1 and
                             // throws.
-                            string coords = num.Substring(0, i - 1);
+                            string count = line.Substring(0, i - 1);
                             // A count that is not numeric throws here.
-                            nto = Conversions.ToInteger(coords);
+                            nnodes = Conversions.ToInteger(count);
                         }
 
                         break;
@@ -61,42 +61,42 @@ namespace FilesGen
                 }
             }
 
-            Console.WriteLine("The number of nodes in the mesh:" + Conversions.ToString(nto));
-            num = "";
-            while (num != null && Operators.CompareString(num, "# Mesh point coordinates", false) != 0)
-                num = gridfile.ReadLine();
+            Console.WriteLine("The number of nodes in the mesh:" + Conversions.ToString(nnodes));
+            line = "";
+            while (line != null && Operators.CompareString(line, "# Mesh point coordinates", false) != 0)
+                line = gridfile.ReadLine();
             int kstart = 1;
-            int slim = nto;
-            // Copies exactly nto lines unchanged. Fewer lines in the file leave null reads, which
+            int slim = nnodes;
+            // Copies exactly nnodes lines unchanged. Fewer lines in the file leave null reads, which
             // are written as empty lines.
             for (i = kstart; i <= slim; i++)
             {
-                num = gridfile.ReadLine();
-                nodesfile.WriteLine(num);
+                line = gridfile.ReadLine();
+                nodesfile.WriteLine(line);
             }
 
-            num = "";
+            line = "";
             // The reader only moves forward, so the 2-node block must come before the 3-node
             // block. Both are found by the same "# number of elements" text, and this wait keeps
             // each count tied to its own block.
-            while (num != null && Operators.CompareString(num, "2 # number of nodes per element", false) != 0)
-                num = gridfile.ReadLine();
+            while (line != null && Operators.CompareString(line, "2 # number of nodes per element", false) != 0)
+                line = gridfile.ReadLine();
 
-            str = "";
+            comment = "";
 
-            while (str != "# number of elements")
+            while (comment != "# number of elements")
             {
-                num = gridfile.ReadLine();
+                line = gridfile.ReadLine();
                 
-                for (i = 0; i < num.Length; i++)
+                for (i = 0; i < line.Length; i++)
                 {
-                    if (num[i] == '#')
+                    if (line[i] == '#')
                     {
-                        str = num.Substring(i);
-                        if (Operators.CompareString(str, "# number of elements", false) == 0)
+                        comment = line.Substring(i);
+                        if (Operators.CompareString(comment, "# number of elements", false) == 0)
                         {
-                            string coords = num.Substring(0, i - 1);
-                            nbe = Conversions.ToInteger(coords);
+                            string count = line.Substring(0, i - 1);
+                            nbe = Conversions.ToInteger(count);
                         }
 
                         break;
@@ -107,36 +107,36 @@ namespace FilesGen
             Console.WriteLine("The number of boundary elements in the mesh:" + Conversions.ToString(nbe));
             // Skips the single line between the count and the first data line. A block whose data
             // follows right after the count would lose its first row.
-            num = gridfile.ReadLine();
+            line = gridfile.ReadLine();
             kstart = 1;
             slim = nbe;
             for (i = kstart; i <= slim; i++)
             {
-                num = gridfile.ReadLine();
-                bcsfile.WriteLine(num);
+                line = gridfile.ReadLine();
+                bcsfile.WriteLine(line);
             }
 
-            num = "";
+            line = "";
             // Waits for the 3-node element block, or the end of the file. Its count and rows go to
             // elements.txt.
-            while (num != null && Operators.CompareString(num, "3 # number of nodes per element", false) != 0)
-                num = gridfile.ReadLine();
-            str = "";
+            while (line != null && Operators.CompareString(line, "3 # number of nodes per element", false) != 0)
+                line = gridfile.ReadLine();
+            comment = "";
 
             // Get the number of elements in the mesh
-            while (str != "# number of elements")
+            while (comment != "# number of elements")
             {
-                num = gridfile.ReadLine();
+                line = gridfile.ReadLine();
                 
-                for (i = 0; i < num.Length; i++)
+                for (i = 0; i < line.Length; i++)
                 {
-                    if (num[i] == '#')
+                    if (line[i] == '#')
                     {
-                        str = num.Substring(i);
-                        if (Operators.CompareString(str, "# number of elements", false) == 0)
+                        comment = line.Substring(i);
+                        if (Operators.CompareString(comment, "# number of elements", false) == 0)
                         {
-                            string coords = num.Substring(0, i - 1);
-                            nel = Conversions.ToInteger(coords);
+                            string count = line.Substring(0, i - 1);
+                            nel = Conversions.ToInteger(count);
                         }
 
                         break;
@@ -146,35 +146,35 @@ namespace FilesGen
 
             Console.WriteLine("The number of elements in the mesh:" + Conversions.ToString(nel));
             // Skips one line after the element count, as in the boundary block.
-            num = gridfile.ReadLine();
+            line = gridfile.ReadLine();
 
             kstart = 1;
             slim = nel;
 
             for (i = kstart; i <= slim; i++)
             {
-                num = gridfile.ReadLine();
-                elementsfile.WriteLine(num);
+                line = gridfile.ReadLine();
+                elementsfile.WriteLine(line);
             }
 
-            num = "";
-            str = "";
-            nn = 0;
+            line = "";
+            comment = "";
+            ndomains = 0;
 
             // Get the number of domains in the mesh
-            while (str != "# number of domains")
+            while (comment != "# number of domains")
             {
-                num = gridfile.ReadLine();
+                line = gridfile.ReadLine();
                 
-                for (i = 0; i < num.Length; i++)
+                for (i = 0; i < line.Length; i++)
                 {
-                    if (num[i] == '#')
+                    if (line[i] == '#')
                     {
-                        str = num.Substring(i);
-                        if (Operators.CompareString(str, "# number of domains", false) == 0)
+                        comment = line.Substring(i);
+                        if (Operators.CompareString(comment, "# number of domains", false) == 0)
                         {
-                            string coords = num.Substring(0, i - 1);
-                            nn = Conversions.ToInteger(coords);
+                            string count = line.Substring(0, i - 1);
+                            ndomains = Conversions.ToInteger(count);
                         }
 
                         break;
@@ -182,17 +182,17 @@ namespace FilesGen
                 }
             }
 
-            Console.WriteLine("The number of domains in the mesh:" + Conversions.ToString(nn));
-            // Skips one line after the domain count before copying nn rows.
-            num = gridfile.ReadLine();
+            Console.WriteLine("The number of domains in the mesh:" + Conversions.ToString(ndomains));
+            // Skips one line after the domain count before copying ndomains rows.
+            line = gridfile.ReadLine();
 
             kstart = 1;
-            slim = nn;
+            slim = ndomains;
 
             for (i = kstart; i <= slim; i++)
             {
-                num = gridfile.ReadLine();
-                domainsfile.WriteLine(num);
+                line = gridfile.ReadLine();
+                domainsfile.WriteLine(line);
             }
 
             // Close flushes the buffered writers. Without it, output files can be empty or cut
