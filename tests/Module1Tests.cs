@@ -11,6 +11,7 @@ namespace FilesGen.Tests
         private readonly string previousFolder = Directory.GetCurrentDirectory();
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FilesGen.exe");
+        private readonly string meshPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "mesh.mphtxt");
 
         public Module1Tests()
         {
@@ -54,7 +55,6 @@ namespace FilesGen.Tests
         [Fact]
         public void SplitsMeshIntoTheFourDataFiles()
         {
-            string meshPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "mesh.mphtxt");
             string[] mesh = File.ReadAllLines(meshPath);
 
             string printed = Run(meshPath);
@@ -92,7 +92,7 @@ namespace FilesGen.Tests
         [InlineData("3 # number of nodes per element")]
         public void MeshThatLacksAnAwaitedLineThrowsInsteadOfWaiting(string awaited)
         {
-            string[] mesh = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "mesh.mphtxt"));
+            string[] mesh = File.ReadAllLines(meshPath);
             File.WriteAllLines("cut.mphtxt", mesh.TakeWhile(line => line != awaited));
 
             Task run = Task.Run(() => Run("cut.mphtxt"));
